@@ -23,7 +23,7 @@ public class Tests
     [InlineData("Menu", "press Fire1", "scene Main loaded")]
     [InlineData("Menu", "look Exit\npress Fire1", "quit")]
     [InlineData("Main", "look OpenButton\npress Fire1\npress Fire1", "sound openDoor\nMicrowaveBody trigger Button\nsound openDoor\nMicrowaveBody trigger Door")]
-    [InlineData("Main", "look BigWheel\npress Fire1\nlook LittleWheel\npress Fire1\npress Fire2\nwhere LittleWheel", "TimerText: 100\nTimerText: 110\nTimerText: 100\nLittleWheel at (1.5, -0.2, 2) turned (0, 0, 0)")]
+    [InlineData("Main", "look BigWheel\npress Fire1\nwhere BigWheel\nlook LittleWheel\npress Fire1\npress Fire2\nwhere LittleWheel", "TimerText: 100\nBigWheel at (1.5, 0.2, 2) turned (0, 0, 37)\nTimerText: 110\nTimerText: 100\nLittleWheel at (1.5, -0.2, 2) turned (0, 0, 0)")]
     [InlineData("Main", "look Soup1\npress Fire1\nlook OpenButton\npress Fire1\nwhere Soup1\nrelease Fire1\nlook Fridge\nwhere Soup1", "TimerText: 0\nSoup1 at (1.17, 0.47, 1.56) turned (0, 0, 0)\nSoup1 at (1.17, 0.47, 1.56)")]
     [InlineData("Main", soup1In + "look Pie1\npress Fire1\nlook Microwave\nlook Fridge\nrelease Fire1\nlook Soup2\npress Fire1\nlook Microwave\nrelease Fire1\n" + send320, "Money made")]
     [InlineData("Main", soupsIn + "look Pie1\npress Fire1\nlook Microwave\nrelease Fire1\n" + send320 + "wait 2\nwhere Pie1", "Soup1 destroyed\nSoup2 destroyed\nPie1 at (0, 0, 2)")]
