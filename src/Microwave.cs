@@ -70,6 +70,9 @@ public class Microwave : MonoBehaviour
     {
         //Collider de la microhondas
 
+        if(col.GetComponent<Items>() == null){
+            return;
+        }
          
         if(item1 == null )
         { 
@@ -97,13 +100,13 @@ public class Microwave : MonoBehaviour
     IEnumerator DestroyItems()
     {
      
+        GameObject sent1 = item1, sent2 = item2;
+        item1 = item2 = null;
 
         yield return new WaitForSeconds(2);
 
-        Destroy(item1);
-        item1 = null;
-        Destroy(item2);
-        item2 = null;
+        Destroy(sent1);
+        Destroy(sent2);
         //money time :)
     }
 
@@ -124,6 +127,7 @@ public class Microwave : MonoBehaviour
             GetComponentInParent<Animator>().SetTrigger("Button");
             doorOpen = true;
             gameObject.GetComponent<BoxCollider>().enabled = false;
+            item1 = item2 = null;
             
         }
     }

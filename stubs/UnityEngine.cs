@@ -86,12 +86,11 @@ namespace UnityEngine
     {
         public void StartCoroutine(IEnumerator routine) => Engine.Run(routine);
 
-        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
+        public static void Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
             var copy = new GameObject(original.name);
             copy.transform.position = position;
             Console.WriteLine($"{copy.name} made at {position}");
-            return copy;
         }
 
         public static void Destroy(GameObject obj)
